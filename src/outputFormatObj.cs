@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// A view of a native record held by another; it is only wrapped, never owned or freed here.
+/// </summary>
+public class outputFormatObj {
+  private HandleRef swigCPtr;
+
+  internal outputFormatObj(IntPtr cPtr, bool cMemoryOwn) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  internal static HandleRef getCPtr(outputFormatObj obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+
+}
