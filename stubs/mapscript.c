@@ -7,6 +7,7 @@
  * the registered callback. Every string handed out is a fresh malloc'd copy, which the caller
  * frees; string arguments are copied, never kept.
  */
+#include <stdarg.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -30,9 +31,14 @@ void SWIGRegisterErrorCallback(errorCallback callback) {
   onError = callback;
 }
 
-static void fail(const char *routine, const char *reason) {
-  char message[512];
-  snprintf(message, sizeof message, "%s(): %s", routine, reason);
+/* Reports "routine(): reason", the reason given as a printf format and its values. */
+static void fail(const char *routine, const char *format, ...) {
+  char message[1024];
+  int n = snprintf(message, sizeof message, "%s(): ", routine);
+  va_list values;
+  va_start(values, format);
+  vsnprintf(message + n, sizeof message - n, format, values);
+  va_end(values);
   if (onError) onError(message);
 }
 
@@ -345,3 +351,188 @@ GET(labelCacheObj, int, cachesize)
 GET(labelCacheObj, markerCacheMemberObj *, markers)
 GET(labelCacheObj, int, nummarkers)
 GET(labelCacheObj, int, markercachesize)
+
+/* styleObj, layerObj and classObj: a layer owns the classes made in it, a class its styles. */
+styleObj *new_styleObj(void) {
+  return calloc(1, sizeof(styleObj));
+}
+
+void delete_styleObj(styleObj *s) {
+  free(s);
+}
+
+static styleObj *copyStyle(styleObj *s) {
+  styleObj *c = malloc(sizeof(styleObj));
+  *c = *s;
+  return c;
+}
+
+typedef struct classObj classObj;
+typedef struct { int numclasses; classObj **classes; } layerObj;
+
+struct classObj {
+  int status, numstyles, type, debug;
+  labelObj label;
+  char *name, *title, *template, *keyimage, *expression, *text;
+  hashTableObj metadata;
+  double minscale, maxscale;
+  layerObj *layer;
+  styleObj **styles;
+};
+
+classObj *new_classObj(layerObj *layer) {
+  classObj *c = calloc(1, sizeof(classObj));
+  if (layer) {
+    layer->classes = realloc(layer->classes, (layer->numclasses + 1) * sizeof(classObj *));
+    layer->classes[layer->numclasses++] = c;
+    c->layer = layer;
+  }
+  return c;
+}
+
+void delete_classObj(classObj *c) {
+  for (int i = 0; i < c->numstyles; i++) free(c->styles[i]);
+  free(c->styles);
+  free(c->name);
+  free(c->title);
+  free(c->template);
+  free(c->keyimage);
+  free(c->expression);
+  free(c->text);
+  hashTableObj_clear(&c->metadata);
+  free(c);
+}
+
+layerObj *new_layerObj(void) {
+  return calloc(1, sizeof(layerObj));
+}
+
+void delete_layerObj(layerObj *l) {
+  for (int i = 0; i < l->numclasses; i++) delete_classObj(l->classes[i]);
+  free(l->classes);
+  free(l);
+}
+
+FIELD(classObj, int, status)
+FIELD(classObj, int, numstyles)
+STRING_FIELD(classObj, name)
+STRING_FIELD(classObj, title)
+STRING_FIELD(classObj, template)
+FIELD(classObj, int, type)
+FIELD(classObj, double, minscale)
+FIELD(classObj, double, maxscale)
+FIELD(classObj, layerObj *, layer)
+FIELD(classObj, int, debug)
+STRING_FIELD(classObj, keyimage)
+RECORD_GET(classObj, labelObj, label)
+RECORD_GET(classObj, hashTableObj, metadata)
+
+void classObj_label_set(classObj *c, labelObj *label) {
+  c->label = *label;
+}
+
+void classObj_metadata_set(classObj *c, hashTableObj *metadata) {
+  hashCopy(&c->metadata, metadata, "classObj_metadata_set");
+}
+
+/* A standalone copy: it shares no record with the original and belongs to no layer. */
+classObj *classObj_clone(classObj *c) {
+  classObj *n = malloc(sizeof(classObj));
+  *n = *c;
+  n->layer = NULL;
+  n->name = copy(c->name);
+  n->title = copy(c->title);
+  n->template = copy(c->template);
+  n->keyimage = copy(c->keyimage);
+  n->expression = copy(c->expression);
+  n->text = copy(c->text);
+  memset(&n->metadata, 0, sizeof(hashTableObj));
+  hashCopy(&n->metadata, &c->metadata, "classObj_clone");
+  n->styles = malloc(c->numstyles * sizeof(styleObj *));
+  for (int i = 0; i < c->numstyles; i++) n->styles[i] = copyStyle(c->styles[i]);
+  return n;
+}
+
+int classObj_setExpression(classObj *c, const char *expression) {
+  replace(&c->expression, expression);
+  return MS_SUCCESS;
+}
+
+char *classObj_getExpressionString(classObj *c) {
+  return copy(c->expression);
+}
+
+int classObj_setText(classObj *c, const char *text) {
+  replace(&c->text, text);
+  return MS_SUCCESS;
+}
+
+char *classObj_getTextString(classObj *c) {
+  return copy(c->text);
+}
+
+char *classObj_getMetaData(classObj *c, const char *name) {
+  return hashTableObj_get(&c->metadata, name, NULL);
+}
+
+int classObj_setMetaData(classObj *c, const char *name, const char *value) {
+  return hashSet(&c->metadata, name, value, "classObj_setMetaData");
+}
+
+char *classObj_getFirstMetaDataKey(classObj *c) {
+  return hashTableObj_nextKey(&c->metadata, NULL);
+}
+
+char *classObj_getNextMetaDataKey(classObj *c, const char *lastkey) {
+  return hashTableObj_nextKey(&c->metadata, lastkey);
+}
+
+/* Reports an index outside 0..last. */
+static int badStyleIndex(int index, int last, const char *routine) {
+  if (index >= 0 && index <= last) return 0;
+  fail(routine, "invalid style index %d", index);
+  return 1;
+}
+
+styleObj *classObj_getStyle(classObj *c, int i) {
+  if (badStyleIndex(i, c->numstyles - 1, "classObj_getStyle")) return NULL;
+  return c->styles[i];
+}
+
+int classObj_insertStyle(classObj *c, styleObj *style, int index) {
+  if (index == -1) index = c->numstyles;
+  if (badStyleIndex(index, c->numstyles, "classObj_insertStyle")) return MS_FAILURE;
+  c->styles = realloc(c->styles, (c->numstyles + 1) * sizeof(styleObj *));
+  memmove(&c->styles[index + 1], &c->styles[index], (c->numstyles - index) * sizeof(styleObj *));
+  c->styles[index] = copyStyle(style);
+  c->numstyles++;
+  return index;
+}
+
+styleObj *classObj_removeStyle(classObj *c, int index) {
+  if (badStyleIndex(index, c->numstyles - 1, "classObj_removeStyle")) return NULL;
+  styleObj *s = c->styles[index];
+  memmove(&c->styles[index], &c->styles[index + 1], (c->numstyles - index - 1) * sizeof(styleObj *));
+  c->numstyles--;
+  return s;
+}
+
+/* Swaps style index with style to; both must lie in 0..numstyles-1. */
+static int swapStyles(classObj *c, int index, int to, const char *routine) {
+  if (index < 0 || to < 0 || index >= c->numstyles || to >= c->numstyles) {
+    fail(routine, "cannot move style %d to %d", index, to);
+    return MS_FAILURE;
+  }
+  styleObj *s = c->styles[index];
+  c->styles[index] = c->styles[to];
+  c->styles[to] = s;
+  return MS_SUCCESS;
+}
+
+int classObj_moveStyleUp(classObj *c, int index) {
+  return swapStyles(c, index, index - 1, "classObj_moveStyleUp");
+}
+
+int classObj_moveStyleDown(classObj *c, int index) {
+  return swapStyles(c, index, index + 1, "classObj_moveStyleDown");
+}
