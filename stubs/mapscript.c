@@ -536,3 +536,138 @@ int classObj_moveStyleUp(classObj *c, int index) {
 int classObj_moveStyleDown(classObj *c, int index) {
   return swapStyles(c, index, index + 1, "classObj_moveStyleDown");
 }
+
+/* outputFormatObj, mapObj and imageObj: images are RGB pixels, and the one format is binary PPM. */
+typedef struct { const char *name; } outputFormatObj;
+static outputFormatObj ppmFormat = { "PPM" };
+
+typedef struct { outputFormatObj *outputformat; } mapObj;
+
+mapObj *new_mapObj(void) {
+  mapObj *m = malloc(sizeof(mapObj));
+  m->outputformat = &ppmFormat;
+  return m;
+}
+
+void delete_mapObj(mapObj *m) {
+  free(m);
+}
+
+typedef struct {
+  int width, height;
+  char *imagepath, *imageurl;
+  outputFormatObj *format;
+  int renderer, size;
+  unsigned char *pixels;
+} imageObj;
+
+static imageObj *whiteImage(int width, int height, outputFormatObj *format) {
+  imageObj *img = calloc(1, sizeof(imageObj));
+  img->width = width;
+  img->height = height;
+  img->format = format ? format : &ppmFormat;
+  img->pixels = malloc((size_t)width * height * 3);
+  memset(img->pixels, 255, (size_t)width * height * 3);
+  return img;
+}
+
+void delete_imageObj(imageObj *img) {
+  free(img->pixels);
+  free(img->imagepath);
+  free(img->imageurl);
+  free(img);
+}
+
+/* A blank image, or with a file given, the PPM image that save wrote to it. */
+imageObj *new_imageObj(int width, int height, outputFormatObj *format, const char *file) {
+  if (!file || !*file) {
+    if (width >= 1 && height >= 1) return whiteImage(width, height, format);
+    fail("new_imageObj", "invalid image size %dx%d", width, height);
+    return NULL;
+  }
+  FILE *f = fopen(file, "rb");
+  if (!f) {
+    fail("new_imageObj", "cannot open %s", file);
+    return NULL;
+  }
+  imageObj *img = NULL;
+  int maxval;
+  if (fscanf(f, "P6 %d %d %d", &width, &height, &maxval) == 3 && width >= 1 && height >= 1
+      && maxval == 255 && fgetc(f) != EOF) {
+    img = whiteImage(width, height, format);
+    if (fread(img->pixels, 3, (size_t)width * height, f) != (size_t)width * height) {
+      delete_imageObj(img);
+      img = NULL;
+    }
+  }
+  fclose(f);
+  if (!img) fail("new_imageObj", "%s is not a PPM image", file);
+  return img;
+}
+
+GET(imageObj, int, width)
+GET(imageObj, int, height)
+STRING_GET(imageObj, imagepath)
+STRING_GET(imageObj, imageurl)
+FIELD(imageObj, outputFormatObj *, format)
+FIELD(imageObj, int, renderer)
+FIELD(imageObj, int, size)
+
+/* The image in its format: the P6 header, then the pixels. */
+static unsigned char *encode(imageObj *img, int *size) {
+  char header[64];
+  int n = snprintf(header, sizeof header, "P6\n%d %d\n255\n", img->width, img->height);
+  size_t pixels = (size_t)img->width * img->height * 3;
+  unsigned char *data = malloc(n + pixels);
+  memcpy(data, header, n);
+  memcpy(data + n, img->pixels, pixels);
+  *size = n + pixels;
+  return data;
+}
+
+void imageObj_getBytes(imageObj *img, void (*callback)(unsigned char *data, int size)) {
+  int size;
+  unsigned char *data = encode(img, &size);
+  callback(data, size);
+  free(data);
+}
+
+void imageObj_save(imageObj *img, const char *filename, mapObj *map) {
+  FILE *f = fopen(filename, "wb");
+  if (!f) {
+    fail("imageObj_save", "cannot open %s", filename);
+    return;
+  }
+  int size;
+  unsigned char *data = encode(img, &size);
+  fwrite(data, 1, size, f);
+  fclose(f);
+  free(data);
+}
+
+/* Legend icons: the renderer is not rebuilt here, so an icon is a plain black box. */
+static void blackBox(imageObj *img, int x, int y, int width, int height) {
+  for (int row = y; row < y + height; row++)
+    memset(img->pixels + ((size_t)row * img->width + x) * 3, 0, (size_t)width * 3);
+}
+
+imageObj *classObj_createLegendIcon(classObj *c, mapObj *map, layerObj *layer, int width, int height) {
+  if (!map) {
+    fail("classObj_createLegendIcon", "a map is required");
+    return NULL;
+  }
+  imageObj *icon = new_imageObj(width, height, map->outputformat, NULL);
+  if (icon) blackBox(icon, 0, 0, width, height);
+  return icon;
+}
+
+int classObj_drawLegendIcon(classObj *c, mapObj *map, layerObj *layer, int width, int height,
+                            imageObj *dst, int x, int y) {
+  if (x < 0 || y < 0 || width < 0 || height < 0 || x + width > dst->width || y + height > dst->height) {
+    fail("classObj_drawLegendIcon", "the %dx%d box at (%d, %d) does not lie inside the %dx%d image",
+         width, height, x, y, dst->width, dst->height);
+    return MS_FAILURE;
+  }
+  blackBox(dst, x, y, width, height);
+  return MS_SUCCESS;
+}
